@@ -1,0 +1,21 @@
+namespace ZombieP
+{
+#if WINDOWS || LINUX
+    /// <summary>
+    /// The main class.
+    /// </summary>
+    public static class Program
+    {
+        /// <summary>
+        /// The main entry point for the application.
+        /// </summary>
+        static void Main(string[] args)
+        {
+            using (Game1 game = new Game1(args))
+            {
+                game.Run();
+            }
+        }
+    }
+#endif
+}
