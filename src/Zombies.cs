@@ -10,27 +10,6 @@ namespace ZombieP
 {
     //-------------------------------------------------------------------------------
     //
-    //  FXEffect
-    //
-    //-------------------------------------------------------------------------------
-    public class FXEffect
-    {
-        /// <summary>
-        /// Returns whether the effect is still alive; the base effect ends on its first update.
-        /// </summary>
-        public virtual bool Update(float fDeltaTime)
-        {
-            return false;
-        }
-
-        public virtual void Draw(SpriteBatch batch, Vector2 ViewLocation) 
-        {
-        }
-
-    }
-
-    //-------------------------------------------------------------------------------
-    //
     //  BulletEffect
     //
     //-------------------------------------------------------------------------------
