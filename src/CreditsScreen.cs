@@ -151,13 +151,13 @@ namespace ZombieP
             Vector2 start = new Vector2(Game1.ViewportWidth >> 1, bZeroOffset ? Game1.ViewportHeight + 128.0f : 600);
             
             m_Credits = new List<TCreditData>();
-            TCreditDataTitle title1 = new TCreditDataTitle(start, Game1.Menus[(int)Menu.EMenuTex.CREDITS], 0.75f);
+            TCreditDataTitle title1 = new TCreditDataTitle(start, Game1.Menus[4], 0.75f);
             m_Credits.Add(title1);
             // Each entry is placed directly below the previous one by adding its offset, so
             // changing any GetOffset shifts everything after it.
             start += title1.GetOffset();
 
-            TCreditDataTitle title2 = new TCreditDataTitle(start, Game1.Menus[(int)Menu.EMenuTex.DEV_LOGO], 1.0f);
+            TCreditDataTitle title2 = new TCreditDataTitle(start, Game1.Menus[36], 1.0f);
             m_Credits.Add(title2);
             start += title2.GetOffset();
 

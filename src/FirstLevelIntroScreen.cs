@@ -37,9 +37,9 @@ namespace ZombieP
                 // Black fade under the panel, so the paused level behind is covered during the
                 // story pages.
                 Game1.Instance.DrawFade(Color.Black, batch);
-                batch.Draw(Game1.Menus[(int)MenuImages.mnPanelLarge],
+                batch.Draw(Game1.Menus[28],
                     new Vector2(Game1.ViewportWidth>>1, 128), null, Color.White, 0, 
-                    new Vector2(Game1.Menus[(int)MenuImages.mnPanelLarge].Width>>1, 0), 
+                    new Vector2(Game1.Menus[28].Width>>1, 0), 
                     1, SpriteEffects.None, 0);
 
                 int x=400, 
@@ -55,7 +55,7 @@ namespace ZombieP
             }
             else if(m_iStage==2) {
                 //Draw menu
-                batch.Draw(Game1.Menus[(int)MenuImages.mnMenu],
+                batch.Draw(Game1.Menus[11],
                     Vector2.Zero, Color.White);
 
                 MenuHelper.DrawHowToPlay(batch);

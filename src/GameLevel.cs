@@ -1287,7 +1287,7 @@ namespace ZombieP
             if(m_bPlayerDead)
                 return;
 
-            if (Game1.Instance.InputMethod == Game1.EInputMethod.XBOX_360)
+            if (Game1.Instance.InputMethod == Game1.EInputMethod.X360_GAMEPAD)
             {
                 UpdateInputGamePadX360(fDeltaTime);
             }
@@ -1837,7 +1837,7 @@ namespace ZombieP
         {
             if (m_BarricadeToGrab != null)
             {
-                if (Game1.Instance.InputMethod == Game1.EInputMethod.XBOX_360)
+                if (Game1.Instance.InputMethod == Game1.EInputMethod.X360_GAMEPAD)
                 {
                     float fScale = 0.45f + (float)Math.Abs(Math.Sin(m_fGrabBarricadeIconSinOffset) * 0.05f);
                     Game1.Instance.DrawButtonY(m_BarricadeToGrab.Location - new Vector2(0, 16) - m_viewLocation, fScale, Color.White, batch);
@@ -1846,8 +1846,8 @@ namespace ZombieP
                 {
                     float fScale = 1.15f + (float)Math.Abs(Math.Sin(m_fGrabBarricadeIconSinOffset) * 0.1f);
                     Vector2 pos = m_BarricadeToGrab.Location - new Vector2(10, 40) - m_viewLocation;
-                    batch.DrawString(Game1.Fonts[(int)Game1.EFonts.DEFAULT], Game1.Instance.PersistentData.KeyMapGrabBarricade.ToString(),  pos, Color.Black, 0, Vector2.Zero, fScale, SpriteEffects.None, 0);
-                    batch.DrawString(Game1.Fonts[(int)Game1.EFonts.DEFAULT], Game1.Instance.PersistentData.KeyMapGrabBarricade.ToString(), pos - new Vector2(2, 2), Color.White, 0, Vector2.Zero, fScale, SpriteEffects.None, 0);
+                    batch.DrawString(Game1.Fonts[0], Game1.Instance.PersistentData.KeyMapGrabBarricade.ToString(),  pos, Color.Black, 0, Vector2.Zero, fScale, SpriteEffects.None, 0);
+                    batch.DrawString(Game1.Fonts[0], Game1.Instance.PersistentData.KeyMapGrabBarricade.ToString(), pos - new Vector2(2, 2), Color.White, 0, Vector2.Zero, fScale, SpriteEffects.None, 0);
                 }
             }
         }
@@ -1884,14 +1884,14 @@ namespace ZombieP
 
             Vector2 barpos = Game1.Instance.NormalizeToSafeArea(64 + (bkgRect.Width >> 1), 30);
 
-            batch.Draw(Game1.MiscTextures[(int)Game1.EMiscTexture.OTHERS], barpos, bkgRect, Color.White, 0, new Vector2(bkgRect.Width >> 1, bkgRect.Height >> 1), 1.0f, SpriteEffects.None, 0.0f);
+            batch.Draw(Game1.MiscTextures[0], barpos, bkgRect, Color.White, 0, new Vector2(bkgRect.Width >> 1, bkgRect.Height >> 1), 1.0f, SpriteEffects.None, 0.0f);
 
             // If m_ZombieCount is zero this divides by zero in float, giving NaN or infinity, so
             // the bar width is not meaningful for a level with no zombies. With 15 of 60 killed
             // the bar is 316 * 0.25 = 79 pixels wide.
             float fCompletion = (float)m_iLevelZombiesKilled / (float)m_ZombieCount;
             Rectangle barRect = new Rectangle(108, 36, (int)(316 * fCompletion), 24);
-            batch.Draw(Game1.MiscTextures[(int)Game1.EMiscTexture.OTHERS], new Vector2(barpos.X - (bkgRect.Width >> 1)+3, barpos.Y-0), barRect, new Color(64, 216, 64), 0, new Vector2(0, barRect.Height>>1), 1.0f, SpriteEffects.None, 0.0f);
+            batch.Draw(Game1.MiscTextures[0], new Vector2(barpos.X - (bkgRect.Width >> 1)+3, barpos.Y-0), barRect, new Color(64, 216, 64), 0, new Vector2(0, barRect.Height>>1), 1.0f, SpriteEffects.None, 0.0f);
 
             string Text = string.Format(TextDict.TXT_EliminatedZombies, m_iLevelZombiesKilled.ToString(), m_ZombieCount.ToString());
 
@@ -1921,7 +1921,7 @@ namespace ZombieP
                     Color ammoColor = weapon.Ammo == 0 ? Color.Red : bIsCurrentWeapon ? Color.White : Color.WhiteSmoke;
 
 
-                    batch.Draw(Game1.MiscTextures[(int)Game1.EMiscTexture.OTHERS], new Vector2(iconPos.X, iconPos.Y),
+                    batch.Draw(Game1.MiscTextures[0], new Vector2(iconPos.X, iconPos.Y),
                                                                     iconSrcRect, iconColor, 0.0f, Vector2.Zero, scale, SpriteEffects.None, 0.0f);
 
                     float scaleStr = 0.6f;

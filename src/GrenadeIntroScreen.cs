@@ -21,7 +21,7 @@ namespace ZombieP
         public override void Draw(SpriteBatch batch)
         {
             //Draw menu
-            batch.Draw(Game1.Menus[(int)MenuImages.mnMenu],
+            batch.Draw(Game1.Menus[11],
                 Vector2.Zero, Color.White);
 
             MenuHelper.DrawThrowingObjects(batch);

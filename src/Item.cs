@@ -23,7 +23,7 @@ namespace ZombieP
             Vector2 floorNormal = Vector2.Zero;
             // Probes a segment one cell tall ending at the item's feet, so a fast item that sank
             // into the floor during this frame is still caught.
-            m_bOnFloor = Game1.Instance.CurrentGameLevel.Collision.PlayerFloorIntersection(Location - new Vector2(0, Constants.CellSize), Location, out fFloorY, out floorNormal);
+            m_bOnFloor = Game1.Instance.CurrentGameLevel.Collision.PlayerFloorIntersection(Location - new Vector2(0, 64), Location, out fFloorY, out floorNormal);
             if (!m_bOnFloor)
             {
                 m_fGravityVel += GravityAccel * fDeltaTime;
@@ -33,7 +33,7 @@ namespace ZombieP
             {
                 // Snaps the item to one pixel above the floor row. fFloorY comes back in cell
                 // units and is truncated to whole pixels.
-                Location += new Vector2(0, (int)((fFloorY - 1) * Constants.CellSize));
+                Location += new Vector2(0, (int)((fFloorY - 1) * 64));
                 m_fGravityVel = 0;
                 // Halves the horizontal velocity on every floor frame, so sliding dies out within
                 // a few frames. The bounce cue plays only while the speed is still above 100.

@@ -216,10 +216,10 @@ namespace ZombieP
 
                     if (m_iStage == 0)
                     {
-                        batch.Draw(Game1.Menus[(int)MenuHelper.Menus.CompletedLevel], Vector2.Zero, Color.White);
+                        batch.Draw(Game1.Menus[1], Vector2.Zero, Color.White);
 
-                        Vector2 origin = new Vector2(Game1.Menus[(int)MenuHelper.Menus.LevelComplete].Width, Game1.Menus[(int)MenuHelper.Menus.LevelComplete].Height);
-                        batch.Draw(Game1.Menus[(int)MenuHelper.Menus.LevelComplete], (new Vector2(1040, 656)) + (origin * 0.5f), null, Color.White, 0.15f, origin * 0.5f, 1.0f, SpriteEffects.FlipHorizontally, 0.0f);
+                        Vector2 origin = new Vector2(Game1.Menus[13].Width, Game1.Menus[13].Height);
+                        batch.Draw(Game1.Menus[13], (new Vector2(1040, 656)) + (origin * 0.5f), null, Color.White, 0.15f, origin * 0.5f, 1.0f, SpriteEffects.FlipHorizontally, 0.0f);
 
                         int cropY = 121;
                         // Crop the top 121 px of the splatter and shift the draw down by the same
@@ -244,7 +244,7 @@ namespace ZombieP
                     }
                     else if (m_iStage == 2)
                     {
-                        batch.Draw(Game1.Menus[(int)MenuHelper.Menus.WeaponInfo], Vector2.Zero, Color.White);
+                        batch.Draw(Game1.Menus[11], Vector2.Zero, Color.White);
                         foreach (TWeaponTable weapon in Game1.Instance.WeaponTable)
                         {
                             // Weapons are matched by runtime type, not by reference, since
@@ -278,7 +278,7 @@ namespace ZombieP
                 batch.Draw(cloud.spr.texture, cloud.location, cloud.spr.srcRect, MathUtils.CreateColor(Color.White, 0.7f));
             }
 
-            batch.Draw(Game1.Menus[(int)MenuHelper.Menus.CompletedLevelFence], new Vector2(0, 207), Color.White);
+            batch.Draw(Game1.Menus[2], new Vector2(0, 207), Color.White);
 
             foreach (Zombie zombie in m_Zombies)
             {            
@@ -307,7 +307,7 @@ namespace ZombieP
 
             // The fence, tombstones, ground strip, then shadows and zombies are drawn in this
             // order so later layers overlap earlier ones.
-            batch.Draw(Game1.Menus[(int)MenuHelper.Menus.CompletedLevel2], new Vector2(0, 495), Color.White);
+            batch.Draw(Game1.Menus[3], new Vector2(0, 495), Color.White);
 
             foreach (Zombie zombie in m_Zombies)
             {
@@ -336,22 +336,22 @@ namespace ZombieP
                 batch.Draw(cloud.spr.texture, cloud.location, cloud.spr.srcRect, MathUtils.CreateColor(Color.White, 0.7f));
             }
 
-            batch.Draw(Game1.Menus[(int)MenuHelper.Menus.CompletedLevelFence], new Vector2(0, 207), Color.White);
+            batch.Draw(Game1.Menus[2], new Vector2(0, 207), Color.White);
 
             if (m_level.EndZoneLevel == 1)
             {
-                batch.Draw(Game1.Menus[(int)MenuHelper.Menus.CompletedLevel2], new Vector2(0, 495), Color.White);
-                batch.Draw(Game1.Menus[(int)MenuHelper.Menus.Capsules], new Vector2(512, 324), Color.White);
+                batch.Draw(Game1.Menus[3], new Vector2(0, 495), Color.White);
+                batch.Draw(Game1.Menus[6], new Vector2(512, 324), Color.White);
             }
             else if (m_level.EndZoneLevel == 2)
             {
-                batch.Draw(Game1.Menus[(int)MenuHelper.Menus.BasesLoaded], new Vector2(512, 356), Color.White);
-                batch.Draw(Game1.Menus[(int)MenuHelper.Menus.CompletedLevel2], new Vector2(0, 495), Color.White);
+                batch.Draw(Game1.Menus[7], new Vector2(512, 356), Color.White);
+                batch.Draw(Game1.Menus[3], new Vector2(0, 495), Color.White);
             }
             else if (m_level.EndZoneLevel == 3)
             {
-                batch.Draw(Game1.Menus[(int)MenuHelper.Menus.BleedingHearts], new Vector2(384, 207), Color.White);
-                batch.Draw(Game1.Menus[(int)MenuHelper.Menus.CompletedLevel2], new Vector2(0, 495), Color.White);
+                batch.Draw(Game1.Menus[8], new Vector2(384, 207), Color.White);
+                batch.Draw(Game1.Menus[3], new Vector2(0, 495), Color.White);
             }
 
             Vector2 mid = new Vector2(Game1.ViewportWidth >> 1, Game1.ViewportHeight >> 1);
@@ -391,7 +391,7 @@ namespace ZombieP
             batch.Draw(weaponSprDef.texture, middle, weaponSprDef.srcRect, Color.White, 0.0f, weaponSprDef.pivot, 1.0f, SpriteEffects.None, 0);
             // Centre the ammo strip horizontally and place it 164 px below the weapon.
             Vector2 ammoPos = middle - new Vector2(m_level.RewardWeapon.WeaponAmmoSrcRect.Width >> 1, -164);
-            batch.Draw(Game1.MiscTextures[(int)MenuHelper.Misc.Stats],
+            batch.Draw(Game1.MiscTextures[0],
                                                             ammoPos, m_level.RewardWeapon.WeaponAmmoSrcRect, Color.White);
             TextureFont.WriteTextCentered(Game1.ViewportWidth >> 1, 482, m_level.RewardWeapon.Name, Color.White, Vector2.One);
 

@@ -53,10 +53,10 @@ namespace ZombieP
 				yTextPos += TextureFont.Height;	
 			}
 
-			if (Game1.Instance.InputMethod == Game1.InputMethodType.UseKeyboard)
+			if (Game1.Instance.InputMethod == Game1.EInputMethod.X360_GAMEPAD)
 			{
-				Texture2D texMov = Game1.Menus[(int)MenuTexture.HowToMov];
-				Texture2D texShoot = Game1.Menus[(int)MenuTexture.HowToShoot];
+				Texture2D texMov = Game1.Menus[9];
+				Texture2D texShoot = Game1.Menus[10];
 				Vector2 texMovPos = new Vector2(250, Game1.ViewportHeight * 0.5f - 20);
 				batch.Draw(texMov, texMovPos, Color.White);
 				Vector2 texShootPos = new Vector2(824, texMovPos.Y - 50);
@@ -111,8 +111,8 @@ namespace ZombieP
 			}
 			else
 			{
-				Texture2D texMov = Game1.Menus[(int)MenuTexture.HowToMov_TC];
-				Texture2D texShoot = Game1.Menus[(int)MenuTexture.HowToShoot_TC];
+				Texture2D texMov = Game1.Menus[33];
+				Texture2D texShoot = Game1.Menus[34];
 				Vector2 texMovPos = new Vector2(150, Game1.ViewportHeight * 0.5f - 70);
 				Vector2 texShootPos = new Vector2(850, Game1.ViewportHeight * 0.5f - 50);
 				batch.Draw(texShoot, texShootPos, Color.White);
@@ -134,36 +134,36 @@ namespace ZombieP
 				string keyText = (key == Keys.None) ? TextDict.TXT_KeyMapNone : key.ToString();
 				// Black copy first, then the white copy 2 pixels up-left, so the black shows
 				// through as a drop shadow; swapping the order hides the shadow.
-				batch.DrawString(Game1.Fonts[SpriteDict.BmfFontKeyPress], keyText, new Vector2(xTextPos + 370, yTextPos - 5), Color.Black);
-				batch.DrawString(Game1.Fonts[SpriteDict.BmfFontKeyPress], keyText, new Vector2(xTextPos + 370, yTextPos - 5) - new Vector2(2, 2), Color.White);
+				batch.DrawString(Game1.Fonts[0], keyText, new Vector2(xTextPos + 370, yTextPos - 5), Color.Black);
+				batch.DrawString(Game1.Fonts[0], keyText, new Vector2(xTextPos + 370, yTextPos - 5) - new Vector2(2, 2), Color.White);
 				yTextPos += 36;
 			
 				TextureFont.WriteText(xTextPos, yTextPos, TextDict.TXT_KeyMapWalkRight + ":", Color.White, Vector2.One);
 				key = Game1.Instance.PersistentData.KeyMapWalkRight;
 				keyText = (key == Keys.None) ? TextDict.TXT_KeyMapNone : key.ToString();
-				batch.DrawString(Game1.Fonts[SpriteDict.BmfFontKeyPress], keyText, new Vector2(xTextPos + 370, yTextPos - 5), Color.Black);
-				batch.DrawString(Game1.Fonts[SpriteDict.BmfFontKeyPress], keyText, new Vector2(xTextPos + 370, yTextPos - 5) - new Vector2(2, 2), Color.White);
+				batch.DrawString(Game1.Fonts[0], keyText, new Vector2(xTextPos + 370, yTextPos - 5), Color.Black);
+				batch.DrawString(Game1.Fonts[0], keyText, new Vector2(xTextPos + 370, yTextPos - 5) - new Vector2(2, 2), Color.White);
 				yTextPos += 36;
 
 				TextureFont.WriteText(xTextPos, yTextPos, TextDict.TXT_KeyMapJump + ":", Color.White, Vector2.One);
 				key = Game1.Instance.PersistentData.KeyMapJump;
 				keyText = (key == Keys.None) ? TextDict.TXT_KeyMapNone : key.ToString();
-				batch.DrawString(Game1.Fonts[SpriteDict.BmfFontKeyPress], keyText, new Vector2(xTextPos + 370, yTextPos - 5), Color.Black);
-				batch.DrawString(Game1.Fonts[SpriteDict.BmfFontKeyPress], keyText, new Vector2(xTextPos + 370, yTextPos - 5) - new Vector2(2, 2), Color.White);
+				batch.DrawString(Game1.Fonts[0], keyText, new Vector2(xTextPos + 370, yTextPos - 5), Color.Black);
+				batch.DrawString(Game1.Fonts[0], keyText, new Vector2(xTextPos + 370, yTextPos - 5) - new Vector2(2, 2), Color.White);
 				yTextPos += 36;
 
 				TextureFont.WriteText(xTextPos, yTextPos, TextDict.TXT_KeyMapGrabBarricade + ":", Color.White, Vector2.One);
 				key = Game1.Instance.PersistentData.KeyMapGrabBarricade;
 				keyText = (key == Keys.None) ? TextDict.TXT_KeyMapNone : key.ToString();
-				batch.DrawString(Game1.Fonts[SpriteDict.BmfFontKeyPress], keyText, new Vector2(xTextPos + 370, yTextPos - 5), Color.Black);
-				batch.DrawString(Game1.Fonts[SpriteDict.BmfFontKeyPress], keyText, new Vector2(xTextPos + 370, yTextPos - 5) - new Vector2(2, 2), Color.White);
+				batch.DrawString(Game1.Fonts[0], keyText, new Vector2(xTextPos + 370, yTextPos - 5), Color.Black);
+				batch.DrawString(Game1.Fonts[0], keyText, new Vector2(xTextPos + 370, yTextPos - 5) - new Vector2(2, 2), Color.White);
 				yTextPos += 36;
 
 				TextureFont.WriteText(xTextPos, yTextPos, TextDict.TXT_KeyMapLaserGuide + ":", Color.White, Vector2.One);
 				key = Game1.Instance.PersistentData.KeyMapLaserGuide;
 				keyText = (key == Keys.None) ? TextDict.TXT_KeyMapNone : key.ToString();
-				batch.DrawString(Game1.Fonts[SpriteDict.BmfFontKeyPress], keyText, new Vector2(xTextPos + 370, yTextPos - 5), Color.Black);
-				batch.DrawString(Game1.Fonts[SpriteDict.BmfFontKeyPress], keyText, new Vector2(xTextPos + 370, yTextPos - 5) - new Vector2(2, 2), Color.White);
+				batch.DrawString(Game1.Fonts[0], keyText, new Vector2(xTextPos + 370, yTextPos - 5), Color.Black);
+				batch.DrawString(Game1.Fonts[0], keyText, new Vector2(xTextPos + 370, yTextPos - 5) - new Vector2(2, 2), Color.White);
 				// Larger gap before the footnote than the 36-pixel row step between bindings.
 				yTextPos += 84;
 
@@ -216,7 +216,7 @@ namespace ZombieP
 				yTextPos += TextureFont.Height + 3;
 			}
 
-			var texNadeThrow = Game1.Menus[(int)MenuTexture.NadeTrajectory];
+			var texNadeThrow = Game1.Menus[24];
 
 			Vector2 texMelPos = new Vector2(850, Game1.ViewportHeight * 0.425f);
 			batch.Draw(texNadeThrow, texMelPos, Color.White);
@@ -233,9 +233,9 @@ namespace ZombieP
 			yTextPos = 430;
 			TextureFont.WriteText(xTextPos, yTextPos, TextDict.TXT_TextTrajectoryAngle, Color.White, Vector2.One * 0.75f);
 
-			if (Game1.Instance.InputMethod == Game1.InputMethodType.UseKeyboard)
+			if (Game1.Instance.InputMethod == Game1.EInputMethod.X360_GAMEPAD)
 			{
-				Texture2D texThrowingControl = Game1.Menus[(int)MenuTexture.NadeControl];
+				Texture2D texThrowingControl = Game1.Menus[23];
 				Vector2 texThrowPos = new Vector2(250, Game1.ViewportHeight * 0.425f - 20);
 				batch.Draw(texThrowingControl, texThrowPos, Color.White);
 
@@ -265,7 +265,7 @@ namespace ZombieP
 			}	
 			else
 			{
-				Texture2D texThrowingControl = Game1.Menus[(int)MenuTexture.NadeControl_TC];
+				Texture2D texThrowingControl = Game1.Menus[35];
 				Vector2 texThrowPos = new Vector2(350, Game1.ViewportHeight * 0.425f - 20);
 				batch.Draw(texThrowingControl, texThrowPos, Color.White);
 
@@ -318,13 +318,13 @@ namespace ZombieP
 
 			// The checks are independent ifs; a threat level matching none of these four draws
 			// only the label.
-			if (data.ZombieThreatLevel == ZombieThreatLevel.Low)
+			if (data.ZombieThreatLevel == 0)
 				TextureFont.WriteText(levelW, posY, TextDict.TXT_ZombieThreatLevelLow, new Color(0, 200, 0), Vector2.One);
-			if (data.ZombieThreatLevel == ZombieThreatLevel.Moderate)
+			if (data.ZombieThreatLevel == 1)
 				TextureFont.WriteText(levelW, posY, TextDict.TXT_ZombieThreatLevelModerate, new Color(200, 100, 0), Vector2.One);
-			if (data.ZombieThreatLevel == ZombieThreatLevel.High)
+			if (data.ZombieThreatLevel == 2)
 				TextureFont.WriteText(levelW, posY, TextDict.TXT_ZombieThreatLevelHigh, new Color(200, 0, 0), Vector2.One);
-			if (data.ZombieThreatLevel == ZombieThreatLevel.Extreme)
+			if (data.ZombieThreatLevel == 3)
 				TextureFont.WriteText(levelW, posY, TextDict.TXT_ZombieThreatLevelExtreme, Color.Red, Vector2.One);
 		}
 
@@ -347,7 +347,7 @@ namespace ZombieP
 
 			Vector2 texZombiePos = new Vector2(330, Game1.ViewportHeight * 0.625f);
 			// Bottom-centre origin, like the enemy image, but not mirrored.
-			batch.Draw(Game1.Menus[(int)MenuTexture.Survivor], texZombiePos, null, Color.White, 0, new Vector2(Game1.Menus[(int)MenuTexture.Survivor].Width >> 1, Game1.Menus[(int)MenuTexture.Survivor].Height), 1.0f, SpriteEffects.None, 0);
+			batch.Draw(Game1.Menus[25], texZombiePos, null, Color.White, 0, new Vector2(Game1.Menus[25].Width >> 1, Game1.Menus[25].Height), 1.0f, SpriteEffects.None, 0);
 		}
 
 		/// <summary>
@@ -394,8 +394,8 @@ namespace ZombieP
 					int keyPosX = 190 + TextureFont.GetTextWidth(TextDict.TXT_WeaponEquipKey) + 16;
 					// Shadow pass: black is offset 2 pixels right and down from the white text
 					// drawn next.
-					batch.DrawString(Game1.Fonts[SpriteDict.BmfFontKeyPress], keyText, new Vector2(keyPosX + 2, 470 + 38 - 4), Color.Black);
-					batch.DrawString(Game1.Fonts[SpriteDict.BmfFontKeyPress], keyText, new Vector2(keyPosX, 470 + 38 - 6), Color.White);
+					batch.DrawString(Game1.Fonts[0], keyText, new Vector2(keyPosX + 2, 470 + 38 - 4), Color.Black);
+					batch.DrawString(Game1.Fonts[0], keyText, new Vector2(keyPosX, 470 + 38 - 6), Color.White);
 					break;
 				}
 			}
@@ -415,7 +415,7 @@ namespace ZombieP
 
 			if (barricade)
 			{
-				if (Game1.Instance.InputMethod == Game1.InputMethodType.UseKeyboard)
+				if (Game1.Instance.InputMethod == Game1.EInputMethod.X360_GAMEPAD)
 					Game1.Instance.DrawButtonY(new Vector2(1224, 302), 0.5f, Color.White, batch);
 
 				SpriteDef bricadeSprite = Game1.Instance.SpriteDict.GetSprDef(SpriteDict.BarricadeImg01);
@@ -444,7 +444,7 @@ namespace ZombieP
 			int posX = Game1.ViewportWidth >> 1;
 			float posY = Game1.ViewportHeight * 0.825f;
 
-			batch.Draw(Game1.Menus[(int)MenuTexture.OtherGames], new Vector2(posX, posY), null, Color.White, 0, new Vector2(Game1.Menus[(int)MenuTexture.OtherGames].Width>>1, Game1.Menus[(int)MenuTexture.OtherGames].Height), 1, SpriteEffects.None, 0);
+			batch.Draw(Game1.Menus[32], new Vector2(posX, posY), null, Color.White, 0, new Vector2(Game1.Menus[32].Width>>1, Game1.Menus[32].Height), 1, SpriteEffects.None, 0);
 		}
 	}
 	

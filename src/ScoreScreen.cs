@@ -53,7 +53,7 @@ namespace ZombieP
         #region Overriden methods
         public override void Draw(SpriteBatch batch)
         {
-            batch.Draw(Game1.Menus[(int)TMenuType.GameOver], Vector2.Zero, Color.White);
+            batch.Draw(Game1.Menus[11], Vector2.Zero, Color.White);
             // Stage 0 draws the option list, with the selected entry pulsing between maroon and
             // red.
             if (m_iStage == 0)
@@ -97,20 +97,20 @@ namespace ZombieP
 
         private void DrawCurrentScore(SpriteBatch batch)
         {
-            batch.Draw(Game1.Menus[(int)TMenuType.ScoreGaugeFrame], new Vector2(580, 110), Color.WhiteSmoke);
+            batch.Draw(Game1.Menus[26], new Vector2(580, 110), Color.WhiteSmoke);
             // The fill is cropped by source width, not scaled, so the texture keeps its look. With
             // a 400 px fill and a value of 0.5, 200 px are drawn.
-            int Width = (int)(Game1.Menus[(int)TMenuType.ScoreGaugeFill].Width * m_fScoreValue);
+            int Width = (int)(Game1.Menus[27].Width * m_fScoreValue);
             // The white pass is 2 px shorter than the gray pass, leaving a gray edge at the right
             // end. It is kept at 0 or more so an empty gauge gives no negative width.
             int Width2 = Math.Max(Width - 2, 0);
 
 
-            batch.Draw(Game1.Menus[(int)TMenuType.ScoreGaugeFill], new Vector2(596, 183),
-                new Rectangle(0, 0, Width, Game1.Menus[(int)TMenuType.ScoreGaugeFill].Height), Color.Gray);
+            batch.Draw(Game1.Menus[27], new Vector2(596, 183),
+                new Rectangle(0, 0, Width, Game1.Menus[27].Height), Color.Gray);
 
-            batch.Draw(Game1.Menus[(int)TMenuType.ScoreGaugeFill], new Vector2(596, 183),
-                new Rectangle(0, 0, Width2, Game1.Menus[(int)TMenuType.ScoreGaugeFill].Height), Color.White);
+            batch.Draw(Game1.Menus[27], new Vector2(596, 183),
+                new Rectangle(0, 0, Width2, Game1.Menus[27].Height), Color.White);
 
             string score = string.Format(TextDict.TXT_YourScore, Game1.Instance.PersistentData.Money.ToString());
 
@@ -255,14 +255,14 @@ namespace ZombieP
                         Vector2 Pos = new Vector2(232, Y);
                         // Each text is drawn twice: black at the position as a shadow, then the
                         // row colour offset 2 px up-left.
-                        batch.DrawString(Game1.Fonts[(int)TFontType.ArialMS], Score.Gamertag, Pos, Color.Black);
-                        batch.DrawString(Game1.Fonts[(int)TFontType.ArialMS], Score.Gamertag, Pos + ShadowOffset, Col);
+                        batch.DrawString(Game1.Fonts[0], Score.Gamertag, Pos, Color.Black);
+                        batch.DrawString(Game1.Fonts[0], Score.Gamertag, Pos + ShadowOffset, Col);
 
-                        batch.DrawString(Game1.Fonts[(int)TFontType.ArialMS], ScoreStr, Pos + new Vector2(500, 0), Color.Black);
-                        batch.DrawString(Game1.Fonts[(int)TFontType.ArialMS], ScoreStr, Pos + new Vector2(500, 0) + ShadowOffset, Col);
+                        batch.DrawString(Game1.Fonts[0], ScoreStr, Pos + new Vector2(500, 0), Color.Black);
+                        batch.DrawString(Game1.Fonts[0], ScoreStr, Pos + new Vector2(500, 0) + ShadowOffset, Col);
 
-                        batch.DrawString(Game1.Fonts[(int)TFontType.ArialMS], Score.Date.ToShortDateString(), Pos + new Vector2(860, 0), Color.Black);
-                        batch.DrawString(Game1.Fonts[(int)TFontType.ArialMS], Score.Date.ToShortDateString(), Pos + new Vector2(860, 0) + ShadowOffset, Col);
+                        batch.DrawString(Game1.Fonts[0], Score.Date.ToShortDateString(), Pos + new Vector2(860, 0), Color.Black);
+                        batch.DrawString(Game1.Fonts[0], Score.Date.ToShortDateString(), Pos + new Vector2(860, 0) + ShadowOffset, Col);
                     }
                     catch (Exception)
                     {

@@ -185,7 +185,7 @@ namespace ZombieP
         public void DrawContinueButton(SpriteBatch batch)
         {
             Vector2 butLoc = new Vector2(256, 754);
-            if (Game1.Instance.InputMethod == Game1.EInputMethod.XBOX_PAD)
+            if (Game1.Instance.InputMethod == Game1.EInputMethod.X360_GAMEPAD)
             {
                 DrawSingleButtonFrame(batch, butLoc, TextDict.TXT_Continue);
 
@@ -218,7 +218,7 @@ namespace ZombieP
         public void DrawSelectButton(SpriteBatch batch)
         {
             Vector2 butLoc = new Vector2(256, 754);
-            if (Game1.Instance.InputMethod == Game1.EInputMethod.XBOX_PAD)
+            if (Game1.Instance.InputMethod == Game1.EInputMethod.X360_GAMEPAD)
             {
                 DrawSingleButtonFrame(batch, butLoc, TextDict.TXT_Select);
 
@@ -254,7 +254,7 @@ namespace ZombieP
 
             DrawSingleButtonFrame(batch, butLoc, TextDict.TXT_Back);
 
-            if (Game1.Instance.InputMethod == Game1.EInputMethod.XBOX_PAD)
+            if (Game1.Instance.InputMethod == Game1.EInputMethod.X360_GAMEPAD)
             {
                 Game1.Instance.DrawButtonB(butLoc, 0.5f, Color.White, batch);
                 TextureFont.WriteText((int)butLoc.X + 24, (int)butLoc.Y - 8, TextDict.TXT_Back, Color.White, new Vector2(0.75f, 0.75f));
@@ -284,7 +284,7 @@ namespace ZombieP
         {
             Vector2 butLoc = new Vector2(256, 754);
             Vector2 butLoc2;
-            if (Game1.Instance.InputMethod == Game1.EInputMethod.XBOX_PAD)
+            if (Game1.Instance.InputMethod == Game1.EInputMethod.X360_GAMEPAD)
             {
                 butLoc2 = new Vector2(448, 754);
                 DrawDoubleButtonFrame(batch, butLoc, TextDict.TXT_Continue, butLoc2, TextDict.TXT_Back);
@@ -336,7 +336,7 @@ namespace ZombieP
         {
             Vector2 butLoc = new Vector2(256, 754);
             Vector2 butLoc2;
-            if (Game1.Instance.InputMethod == Game1.EInputMethod.XBOX_PAD)
+            if (Game1.Instance.InputMethod == Game1.EInputMethod.X360_GAMEPAD)
             {
                 butLoc2 = new Vector2(448, 754);
                 DrawDoubleButtonFrame(batch, butLoc, TextDict.TXT_Continue, butLoc2, TextDict.TXT_ExitMainMenu);
@@ -391,7 +391,7 @@ namespace ZombieP
         {
             Vector2 butLoc = new Vector2(256, 754);
             Vector2 butLoc2;
-            if (Game1.Instance.InputMethod == Game1.EInputMethod.XBOX_PAD)
+            if (Game1.Instance.InputMethod == Game1.EInputMethod.X360_GAMEPAD)
             {
                 butLoc2 = new Vector2(448, 754);
                 DrawDoubleButtonFrame(batch, butLoc, TextDict.TXT_Continue, butLoc2, TextDict.TXT_Back);
@@ -439,7 +439,7 @@ namespace ZombieP
         {
             Vector2 butLoc = new Vector2(256, 754);
             Vector2 butLoc2;
-            if (Game1.Instance.InputMethod == Game1.EInputMethod.XBOX_PAD)
+            if (Game1.Instance.InputMethod == Game1.EInputMethod.X360_GAMEPAD)
             {
                 butLoc2 = new Vector2(448, 754);
                 DrawDoubleButtonFrame(batch, butLoc, TextDict.TXT_Accept, butLoc2, TextDict.TXT_Cancel);
@@ -487,7 +487,7 @@ namespace ZombieP
         {
             Vector2 butLoc = new Vector2(256, 754);
             Vector2 butLoc2;
-            if (Game1.Instance.InputMethod == Game1.EInputMethod.XBOX_PAD)
+            if (Game1.Instance.InputMethod == Game1.EInputMethod.X360_GAMEPAD)
             {
                 // Highscores is a longer first label, so the second pad prompt moves out to 500,
                 // and to 522 with the keyboard.
@@ -540,7 +540,7 @@ namespace ZombieP
         /// </summary>
         public void DrawExitBackPurchaseButton(SpriteBatch batch)
         {
-            if (Game1.Instance.InputMethod == Game1.EInputMethod.XBOX_PAD)
+            if (Game1.Instance.InputMethod == Game1.EInputMethod.X360_GAMEPAD)
             {
                 Vector2 butLoc = new Vector2(256, 754);
                 Vector2 butLoc2 = new Vector2(400, 754);
@@ -927,7 +927,7 @@ namespace ZombieP
 
             if (type == 0)
             {
-                if (Game1.Instance.InputMethod == Game1.EInputMethod.XBOX_PAD)
+                if (Game1.Instance.InputMethod == Game1.EInputMethod.X360_GAMEPAD)
                 {
                     // Accept is left-aligned to the measured text width and cancel is
                     // right-aligned. Cancel moves left by 75% of its label width plus 8 so the
@@ -984,7 +984,7 @@ namespace ZombieP
                 // lines up where cancel sits in the two-button layout.
                 Vector2 pos = new Vector2(center.X + (maxLength >> 1) - 32, center.Y + height + TextureFont.Height);
                 pos.X -= (TextureFont.GetTextWidth(TextDict.TXT_Cancel) * 0.75f + 8);
-                if (Game1.Instance.InputMethod == Game1.EInputMethod.XBOX_PAD)
+                if (Game1.Instance.InputMethod == Game1.EInputMethod.X360_GAMEPAD)
                 {
                     Game1.Instance.DrawButtonA(pos, 0.5f, Color.White, batch);
                     TextureFont.WriteText((int)pos.X + 24, (int)pos.Y - 8, TextDict.TXT_Accept, Color.White, new Vector2(0.75f, 0.75f));
@@ -1094,7 +1094,7 @@ namespace ZombieP
         /// them through ref, so the caller can keep laying out below. The return value is the
         /// hovered index, or -1, whether or not the mouse is enabled.
         /// </summary>
-        protected int DrawMenuOptionsWithMouseCheck(List<String> options, int offsetX, int offsetY, ref int baseHeight, int heightStep, int currentOption, bool bCentered, int lastOptionExtraStep = 0)
+        protected int DrawMenuOptionsWithMouseCheck(List<String> options, int offsetX, int offsetY, ref int baseHeight, int heightStep, int currentOption, bool bCentered = false, int lastOptionExtraStep = 0)
         {
             int focusedItem = -1;
             Vector2 optionScale = Vector2.One;
@@ -1151,7 +1151,7 @@ namespace ZombieP
             {
                 UpdateInputFromKeyboard();
             }
-            else if (Game1.Instance.InputMethod == Game1.EInputMethod.XBOX_PAD)
+            else if (Game1.Instance.InputMethod == Game1.EInputMethod.X360_GAMEPAD)
             {
                 UpdateInputFromPad(fDeltaTime);
             }

@@ -53,9 +53,9 @@ namespace ZombieP
                 
 
                 //tooltip.. present different info if input method is mouse/keyboard or gamepad
-                if (Game1.Instance.InputMethod == MenuInputMethod.MouseKeyboard)
+                if (Game1.Instance.InputMethod == Game1.EInputMethod.X360_GAMEPAD)
                 {
-                    // The mouse/keyboard layout is the same as DemoFirstLevel stage 4.
+                    // The gamepad layout is the same as DemoFirstLevel stage 4.
                     TextureFont.WriteText(boxX, boxY, TextDict.TXT_TooltipTitle, Color.Yellow, Vector2.One);
                     boxY += TextureFont.Height + 4;
                     TextureFont.WriteText(boxX, boxY, TextDict.TXT_Level01Msg1, Color.White, Vector2.One);
@@ -82,14 +82,14 @@ namespace ZombieP
                 }
                 else
                 {
-                    // The gamepad layout starts the title 15 px higher than the mouse/keyboard
+                    // The mouse/keyboard layout starts the title 15 px higher than the gamepad
                     // one, at y offset 80 instead of 95.
                     boxY = (int)boxPos.Y + 80;
                     TextureFont.WriteText(boxX, boxY, TextDict.TXT_TooltipTitle, Color.Yellow, Vector2.One);
                     boxY += TextureFont.Height + 4;
                 
 
-                    // The gamepad message is rewrapped on every Draw to a width of 1024, with each
+                    // The mouse/keyboard message is rewrapped on every Draw to a width of 1024, with each
                     // line at font height plus 4 pixels.
                     List<string> lines = TextureFont.SplitText(TextDict.TXT_Level01Msg1X, 1024);
                     foreach (string line in lines)

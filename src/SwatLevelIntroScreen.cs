@@ -24,8 +24,8 @@ namespace ZombieP
         {
             if (m_iStage == 0)
             {
-                batch.Draw(Game1.Menus[(int)MenuTextures.Blank], Vector2.Zero, Color.White);
-                MenuHelper.DrawZombieInfo(Game1.Instance.ZombieTable[ZombieTemplate.Swat], batch);
+                batch.Draw(Game1.Menus[11], Vector2.Zero, Color.White);
+                MenuHelper.DrawZombieInfo(Game1.Instance.ZombieTable[8], batch);
                 DrawContinueButton(batch);
             }
         }

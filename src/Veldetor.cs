@@ -1026,7 +1026,7 @@ namespace ZombieP
 
         public void DrawLaunchableInfo(SpriteBatch batch, Vector2 ViewLocation)
         {
-            if (Game1.Instance.InputMethod == Game1.EInputMethod.EIM_KEYBOARD_MOUSE)
+            if (Game1.Instance.InputMethod == Game1.EInputMethod.X360_GAMEPAD)
             {
                 if (Game1.Instance.CurrentGameLevel != null &&
                     Health > 0.0f &&

@@ -102,7 +102,7 @@ namespace ZombieP
             get 
             {
                 // Keyboard players get a quarter of the spread.
-                if (Game1.Instance.InputMethod != Game1.EInputMethod.INPUT_KEYBOARD)
+                if (Game1.Instance.InputMethod != Game1.EInputMethod.KEYB_MOUSE)
                 {
                     return m_fDispersion;
                 }

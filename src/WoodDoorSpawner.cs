@@ -61,7 +61,7 @@ namespace ZombieP
         public override void Update(float fDeltaTime)
         {
             base.Update(fDeltaTime);
-            if (m_iState == (int)States.Opening)
+            if (m_iState == 1)
             {
                 m_fTimeToHitSound -= fDeltaTime;
                 if (m_fTimeToHitSound <= 0)
@@ -77,13 +77,13 @@ namespace ZombieP
                 // is not finished; code 7 is passed as it stands.
                 if (m_iState != m_WindowSpawner.State)
                 {
-                    if (m_WindowSpawner.State != (int)States.Finished)
+                    if (m_WindowSpawner.State != 2)
                     {
                         m_PanelLightsActor.EnableLight(m_PanelLightsId, 7);
                     }
                 }
             }
-            else if (m_iState == (int)States.Finished)
+            else if (m_iState == 2)
             {
                 if (m_iState != m_WindowSpawner.State)
                 {
@@ -99,7 +99,7 @@ namespace ZombieP
             Vector2 drawLocation = new Vector2(m_SpawnPoint.X - ViewLocation.X, m_SpawnPoint.Y - ViewLocation.Y - 1);
             Vector2 sprLocation = drawLocation - new Vector2(m_sprDoor.srcRect.Width >> 1, m_sprDoor.srcRect.Height);
 
-            if (m_iState == (int)States.Finished)
+            if (m_iState == 2)
             {
                 if (m_Zombies != null)
                 {
@@ -111,7 +111,7 @@ namespace ZombieP
                 // Waiting zombies are drawn before the opened door so they appear behind it.
                 batch.Draw(m_sprOpenedDoor.texture, sprLocation - new Vector2(10, 0), m_sprOpenedDoor.srcRect, Color.White);
             }
-            else if (m_iState == (int)States.Opening)
+            else if (m_iState == 1)
             {
                 // The door pulses by up to 2% in size; the origin shift is scaled too so the
                 // bottom stays on the spawn point.

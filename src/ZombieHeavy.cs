@@ -279,9 +279,9 @@ namespace ZombieP
         public ZombieHeavy() : base()
         {
             m_moneyReward       = 20;
-            m_fCollisionHeight  = Constants.CellSize * 1.5f;
-            m_bSphereOrigin     = new Vector2(0, -Constants.CellSize * 0.75f);
-            m_bSphereRadius     = Constants.CellSize * 0.875f;
+            m_fCollisionHeight  = 64 * 1.5f;
+            m_bSphereOrigin     = new Vector2(0, -64 * 0.75f);
+            m_bSphereRadius     = 64 * 0.875f;
 
             m_Heads             = new System.Collections.Generic.List<Rectangle>();
             m_Heads.Add(new Rectangle(0, 0, 123, 103));
@@ -458,7 +458,7 @@ namespace ZombieP
                 }
                 else if (Health <= 0)
                 {
-                    GotoState(State_Dead);
+                    GotoState(1);
                     Die();
                 }
             }
@@ -484,7 +484,7 @@ namespace ZombieP
 
                 if (Health <= 0)
                 {
-                    GotoState(State_Dead);
+                    GotoState(1);
                     // The corpse is knocked back along the shot's horizontal direction with a
                     // fixed 1.5 vertical component, scaled by 300.
                     Velocity            = new Vector2(impactDirection.X, 1.5f) * 300;

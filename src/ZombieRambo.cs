@@ -216,7 +216,7 @@ namespace ZombieP
 				{
 					if (Health <= 0.0f)
 					{
-						GotoState((int)ACTOR_STATE_ENUM.ASE_DEAD);
+						GotoState(1);
 						Die();
 					}
 				}
@@ -249,7 +249,7 @@ namespace ZombieP
 
 				if (Health <= 0.0f)
 				{
-					GotoState((int)ACTOR_STATE_ENUM.ASE_DEAD);
+					GotoState(1);
 					// The corpse is thrown along the horizontal hit direction with a fixed push of
 					// 450 in Y.
 					Velocity = new Vector2(impactDirection.X, 1.5f) * 300.0f;

@@ -208,7 +208,7 @@ namespace ZombieP
 				else
 				if ( Health <= 0 )
 				{
-					GotoState((ushort)State.Decapitated);
+					GotoState(1);
 					Die();
 				}
 			}
@@ -237,7 +237,7 @@ namespace ZombieP
 				Game1.Instance.CurrentGameLevel.AddEffect( new BloodExplosion(impactLocation, Game1.ZombieBloodColor1, Game1.ZombieBloodColor2) );
 				if ( Health <= 0 )
 				{
-					GotoState((ushort)State.Decapitated);
+					GotoState(1);
 					// Knocks the corpse along the shot's X direction with a fixed Y of 1.5, scaled
 					// by 300.
 					Velocity = new Vector2(impactDirection.X, 1.5f) * 300;

@@ -233,7 +233,7 @@ public class ZombieSwat: Zombie
         {
 			if (Health <= 0)
 			{
-                GotoState((int)ZombieStates.dying);
+                GotoState(1);
 				Die();
 			}
 		}
@@ -300,7 +300,7 @@ public class ZombieSwat: Zombie
 
 		if (Health <= 0)
 		{
-            GotoState((int)ZombieStates.dying);
+            GotoState(1);
 			// The corpse is thrown along the bullet's horizontal direction.
 			Velocity = new Vector2(impactDirection.X, 1.5f) * 300;
 

@@ -209,7 +209,7 @@ namespace ZombieP
                 }
                 else if ( Health <= 0 )
                 {
-                    GotoState((int)ZombieStates.Recoiling);
+                    GotoState(1);
                     Die();
                 }
             }
@@ -244,7 +244,7 @@ namespace ZombieP
 
                 if (Health <= 0)
                 {
-                    GotoState((int)ZombieStates.Recoiling);
+                    GotoState(1);
                     // Death knocks the zombie along the shot's horizontal direction, with vertical
                     // speed 450.
                     Velocity = new Vector2(impactDirection.X, 1.5f) * 300;
