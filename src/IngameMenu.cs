@@ -208,16 +208,22 @@ namespace ZombieP
 
         public override void OnUpPressed()
         {
-            m_iCurrentOption--;
-            // Wraps from the first option to the last.
-            if (m_iCurrentOption < 0)
-                m_iCurrentOption = m_Options.Count - 1;
+            // Only the main stage lists options; the confirmation boxes have none.
+            if (m_iStage == MENU_STAGE_MAIN)
+            {
+                m_iCurrentOption--;
+                // Wraps from the first option to the last.
+                if (m_iCurrentOption < 0)
+                    m_iCurrentOption = m_Options.Count - 1;
+            }
         }
 
         public override void OnDownPressed()
         {
-            // With no options, as on the warning stages, this divides by zero.
-            m_iCurrentOption = (m_iCurrentOption + 1) % m_Options.Count;
+            if (m_iStage == MENU_STAGE_MAIN)
+            {
+                m_iCurrentOption = (m_iCurrentOption + 1) % m_Options.Count;
+            }
         }
 
         public override bool OnPausePressed()

@@ -504,16 +504,23 @@ namespace ZombieP
 
 		public override void OnUpPressed( )
 		{
-			m_iCurrentOption--;
-			if ( m_iCurrentOption < 0 )
+			// The message boxes (stages 3, 4 and 6) list no options.
+			if ( m_iStage == 1 || m_iStage == 2 || m_iStage == 7 )
 			{
-				m_iCurrentOption = ( m_Options.Count - 1 );
+				m_iCurrentOption--;
+				if ( m_iCurrentOption < 0 )
+				{
+					m_iCurrentOption = ( m_Options.Count - 1 );
+				}
 			}
 		}
 
 		public override void OnDownPressed( )
 		{
-			m_iCurrentOption = ( m_iCurrentOption + 1 ) % m_Options.Count;
+			if ( m_iStage == 1 || m_iStage == 2 || m_iStage == 7 )
+			{
+				m_iCurrentOption = ( m_iCurrentOption + 1 ) % m_Options.Count;
+			}
 		}
 
 		private void CheckStart( )
@@ -557,7 +564,7 @@ namespace ZombieP
 			string PlayerName = "Player";
 #else
 			string PlayerName = "Player";
-			PlayerName = System.Security.Principal.WindowsIdentity.GetCurrent().Name;
+			PlayerName = Environment.UserName;
 
 			string username = PlayerName;
 
