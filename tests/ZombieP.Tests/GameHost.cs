@@ -1,0 +1,150 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+using Xunit;
+using ZombieP;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ZombieP.Tests
+{
+    /// <summary>
+    /// Runs one Game1, as Program starts it ("windowed"), on a thread of its own (its GL context
+    /// belongs to that thread) and steps its own Update and Draw at 30 frames a second. Saves go to a
+    /// fresh folder, so every run starts as a new user.
+    /// </summary>
+    public static class GameHost
+    {
+        static readonly BlockingCollection<Action> s_Work = new BlockingCollection<Action>();
+        static readonly MethodInfo s_Update = typeof(Game).GetMethod("Update", BindingFlags.Instance | BindingFlags.NonPublic);
+        static readonly MethodInfo s_Draw = typeof(Game).GetMethod("Draw", BindingFlags.Instance | BindingFlags.NonPublic);
+        static TimeSpan s_Total;
+
+        public static readonly string DataFolder = Path.Combine(Path.GetTempPath(), "zombiep-tests-" + Guid.NewGuid().ToString("N"));
+
+        static GameHost()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(DataFolder, "config"));
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(DataFolder, "data"));
+            Thread thread = new Thread(() =>
+            {
+                Game1 game = new Game1(new[] { "windowed" });
+                game.RunOneFrame();
+                // The pointer rests in the window's corner, away from every menu option.
+                Mouse.SetPosition(0, 0);
+                foreach (Action work in s_Work.GetConsumingEnumerable())
+                {
+                    work();
+                }
+            });
+            thread.IsBackground = true;
+            thread.Start();
+        }
+
+        public static Game1 Game
+        {
+            get { return Game1.Instance; }
+        }
+
+        /// <summary>
+        /// Runs the action on the game's thread and hands back what it threw.
+        /// </summary>
+        public static void Run(Action action)
+        {
+            Exception error = null;
+            using (ManualResetEventSlim done = new ManualResetEventSlim())
+            {
+                s_Work.Add(() =>
+                {
+                    try { action(); }
+                    catch (Exception e) { error = e; }
+                    done.Set();
+                });
+                done.Wait();
+            }
+            if (error != null)
+            {
+                throw new Exception("on the game thread: " + error.Message, error);
+            }
+        }
+
+        /// <summary>
+        /// Steps the game's own loop, one Update and one Draw a frame, until the time has passed or
+        /// the condition holds. Returns whether it held.
+        /// </summary>
+        public static bool Step(float fSeconds, Func<bool> until = null)
+        {
+            bool bHeld = false;
+            Run(() =>
+            {
+                TimeSpan frame = TimeSpan.FromSeconds(1.0 / 30.0);
+                for (float t = 0; t < fSeconds && !bHeld; t += (float)frame.TotalSeconds)
+                {
+                    s_Total += frame;
+                    GameTime time = new GameTime(s_Total, frame);
+                    s_Update.Invoke(Game, new object[] { time });
+                    s_Draw.Invoke(Game, new object[] { time });
+                    bHeld = until != null && until();
+                }
+            });
+            return bHeld;
+        }
+
+        /// <summary>
+        /// Holds the key down for one frame and lets it go the next, as a player's press.
+        /// </summary>
+        public static void Press(Keys key)
+        {
+            List<Keys> down = (List<Keys>)typeof(Keyboard).GetField("_keys", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            Run(() => down.Add(key));
+            Step(0.01f);
+            Run(() => down.Remove(key));
+            Step(0.01f);
+        }
+
+        public static List<Screen> Screens
+        {
+            get { return Field<List<Screen>>(Game, "m_OpenedScreens"); }
+        }
+
+        public static T Top<T>() where T : Screen
+        {
+            return Screens.OfType<T>().FirstOrDefault();
+        }
+
+        public static T Field<T>(object target, string name)
+        {
+            Type type = target.GetType();
+            FieldInfo field = null;
+            while (field == null && type != null)
+            {
+                field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                type = type.BaseType;
+            }
+            return (T)field.GetValue(target);
+        }
+
+        public static object Call(object target, string name, params object[] args)
+        {
+            return target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
+        }
+
+        /// <summary>
+        /// Waits for the main menu and signs the player in with Enter, which reads the saved data
+        /// again.
+        /// </summary>
+        public static MainMenuScreen SignIn()
+        {
+            MainMenuScreen menu = null;
+            Assert.True(Step(10, () => (menu = Top<MainMenuScreen>()) != null && Screens[0] == menu));
+            Press(Keys.Enter);
+            return menu;
+        }
+    }
+}
