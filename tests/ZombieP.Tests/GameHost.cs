@@ -38,6 +38,7 @@ namespace ZombieP.Tests
                 game.RunOneFrame();
                 // The pointer rests in the window's corner, away from every menu option.
                 Mouse.SetPosition(0, 0);
+                StartScreen = Screens[0];
                 foreach (Action work in s_Work.GetConsumingEnumerable())
                 {
                     work();
@@ -46,6 +47,11 @@ namespace ZombieP.Tests
             thread.IsBackground = true;
             thread.Start();
         }
+
+        /// <summary>
+        /// The screen on top after the game's first frame.
+        /// </summary>
+        public static Screen StartScreen;
 
         public static Game1 Game
         {
@@ -83,17 +89,22 @@ namespace ZombieP.Tests
             bool bHeld = false;
             Run(() =>
             {
-                TimeSpan frame = TimeSpan.FromSeconds(1.0 / 30.0);
-                for (float t = 0; t < fSeconds && !bHeld; t += (float)frame.TotalSeconds)
+                for (float t = 0; t < fSeconds && !bHeld; t += 1.0f / 30.0f)
                 {
-                    s_Total += frame;
-                    GameTime time = new GameTime(s_Total, frame);
-                    s_Update.Invoke(Game, new object[] { time });
-                    s_Draw.Invoke(Game, new object[] { time });
+                    Frame();
                     bHeld = until != null && until();
                 }
             });
             return bHeld;
+        }
+
+        static void Frame()
+        {
+            TimeSpan frame = TimeSpan.FromSeconds(1.0 / 30.0);
+            s_Total += frame;
+            GameTime time = new GameTime(s_Total, frame);
+            s_Update.Invoke(Game, new object[] { time });
+            s_Draw.Invoke(Game, new object[] { time });
         }
 
         /// <summary>
@@ -136,15 +147,31 @@ namespace ZombieP.Tests
         }
 
         /// <summary>
-        /// Waits for the main menu and signs the player in with Enter, which reads the saved data
-        /// again.
+        /// Leaves whatever the last test left open and goes back to the main menu, as the pause
+        /// menu's Exit to Main Menu does.
         /// </summary>
-        public static MainMenuScreen SignIn()
+        public static MainMenuScreen ToMainMenu()
         {
-            MainMenuScreen menu = null;
-            Assert.True(Step(10, () => (menu = Top<MainMenuScreen>()) != null && Screens[0] == menu));
-            Press(Keys.Enter);
-            return menu;
+            Run(() =>
+            {
+                Screens.Clear();
+                Game.ExitToMainMenu();
+            });
+            return Top<MainMenuScreen>();
+        }
+
+        /// <summary>
+        /// Opens the main menu as the start does, which signs the player in and reads the saved
+        /// data again.
+        /// </summary>
+        public static MainMenuScreen Restart()
+        {
+            Run(() =>
+            {
+                Screens.Clear();
+                Game.OpenScreen(new MainMenuScreen(false));
+            });
+            return Top<MainMenuScreen>();
         }
     }
 }

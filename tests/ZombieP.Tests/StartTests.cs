@@ -1,3 +1,4 @@
+using System;
 using Xunit;
 using ZombieP;
 
@@ -6,13 +7,23 @@ namespace ZombieP.Tests
     public class StartTests
     {
         [Fact]
-        public void StartReachesMainMenuWithPlayerSignedIn()
+        public void StartReachesMainMenuWithMusicAndSignsInUnderAccountName()
         {
-            GameHost.Run(() => GameHost.Game.ExitToMainMenu());
-            GameHost.SignIn();
+            GameHost.Step(0.1f);
+            // The logo screen hands over to the main menu on its first update.
+            Assert.IsType<MainMenuScreen>(GameHost.StartScreen);
 
-            Assert.NotNull(GameHost.Game.PersistentData);
-            Assert.Equal(System.Environment.UserName, GameHost.Field<string>(GameHost.Game, "m_PlayerName"));
+            GameHost.Restart();
+
+            GameHost.Run(() =>
+            {
+                Microsoft.Xna.Framework.Audio.Cue music = GameHost.Field<Microsoft.Xna.Framework.Audio.Cue>(GameHost.Game.Audio, "m_MusicCue");
+                Assert.Equal("MusicGameOver", music.Name);
+                Assert.True(music.IsPlaying);
+                Assert.NotNull(GameHost.Game.PersistentData);
+                Assert.Equal(Environment.UserName, GameHost.Field<string>(GameHost.Game, "m_PlayerName"));
+                Assert.Equal(1, GameHost.Field<int>(GameHost.Screens[0], "m_iStage"));
+            });
         }
     }
 }
