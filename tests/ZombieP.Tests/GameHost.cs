@@ -108,11 +108,12 @@ namespace ZombieP.Tests
         }
 
         /// <summary>
-        /// Holds the key down for one frame and lets it go the next, as a player's press.
+        /// A frame with the key up, one with it down, one with it up again: a player's press.
         /// </summary>
         public static void Press(Keys key)
         {
             List<Keys> down = (List<Keys>)typeof(Keyboard).GetField("_keys", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            Step(0.01f);
             Run(() => down.Add(key));
             Step(0.01f);
             Run(() => down.Remove(key));
