@@ -84,5 +84,45 @@ namespace ZombieP.Tests
                 Assert.Empty(queue);
             });
         }
+
+        /// <summary>
+        /// Starts the level as a restart does, without its intro screen.
+        /// </summary>
+        static GameLevel StartLevel(int iLevel)
+        {
+            GameLevel level = null;
+            GameHost.ToMainMenu();
+            GameHost.Run(() =>
+            {
+                GameHost.Screens.Clear();
+                GameHost.Game.StartLevel(GameHost.Game.Levels[iLevel], true);
+                level = GameHost.Game.CurrentGameLevel;
+            });
+            return level;
+        }
+
+        [Fact]
+        public void HelicopterLevelDropsItsZombiesAndCompletesWhenTheyAreDead()
+        {
+            GameLevel level = StartLevel(17);
+
+            bool bHelicopterSeen = false;
+            int iLanded = 0;
+            Assert.True(GameHost.Step(120, () =>
+            {
+                bHelicopterSeen |= level.Actors.OfType<Helicopter>().Any();
+                // Each zombie that reaches the ground is caught in a blast of its own.
+                foreach (Zombie zombie in level.Actors.OfType<Zombie>().Where(z => z.Health > 0 && !(z is Helicopter) && z.Location.Y > 700).ToList())
+                {
+                    zombie.ApplyRadialDamage(100, 200, zombie.Location);
+                    iLanded++;
+                }
+                return level.IsLevelCompleted;
+            }));
+
+            Assert.True(bHelicopterSeen);
+            Assert.True(iLanded > 0);
+            GameHost.Run(() => Assert.False(level.IsPlayerDead));
+        }
     }
 }
