@@ -228,9 +228,9 @@ namespace ZombieP
 
             TextureFont.WriteText(220, 185, "----------------------------------------------------------------------------------------------", Color.Red);
 
-            // The page count is Count / 15 + 1, e.g. 20 scores gives 2 pages.
+            // The page count is Count / 15 rounded up, e.g. 20 scores gives 2 pages and 15 gives 1.
             TextureFont.WriteText(1090, 730, string.Format(TextDict.TXT_Page, m_iCurrentPage + 1, 
-                Game1.Instance.Highscores.Count / 15 + 1), Color.Red);
+                (Game1.Instance.Highscores.Count + 14) / 15), Color.Red);
 
             float Y = 215.0f;
             // Each page shows up to 15 entries starting at page * 15. Indices past the list are
@@ -386,7 +386,7 @@ namespace ZombieP
                 m_iCurrentOption = (m_iCurrentOption + 1) % m_Options.Count;
             else if (m_iStage == 2)
             {
-                int nPage = Game1.Instance.Highscores.Count / 15 + 1;
+                int nPage = (Game1.Instance.Highscores.Count + 14) / 15;
                 //Next page
                 m_iCurrentPage = Math.Min(m_iCurrentPage + 1, nPage - 1);
             }
