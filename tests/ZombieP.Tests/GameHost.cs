@@ -27,6 +27,15 @@ namespace ZombieP.Tests
         static TimeSpan s_Total;
 
         public static readonly string DataFolder = Path.Combine(Path.GetTempPath(), "zombiep-tests-" + Guid.NewGuid().ToString("N"));
+        public static readonly string SaveFile = Path.Combine(DataFolder, "config", "ZombieP", "ZPData", "ZombiePData.dat");
+
+        public static void DeleteSave()
+        {
+            if (File.Exists(SaveFile))
+            {
+                File.Delete(SaveFile);
+            }
+        }
 
         static GameHost()
         {

@@ -9,19 +9,17 @@ namespace ZombieP.Tests
 {
     public class SaveTests
     {
-        static readonly string s_DataFile = Path.Combine(GameHost.DataFolder, "config", "ZombieP", "ZPData", "ZombiePData.dat");
-
         [Fact]
         public void NewGameLevelAndOptionsAreSavedAndReadBackAtTheNextStart()
         {
-            File.Delete(s_DataFile);
+            GameHost.DeleteSave();
             GameHost.Restart();
             GameHost.ToMainMenu();
 
             // Play Game with no progress asks for the difficulty; Enter takes Normal.
             GameHost.Press(Keys.Enter);
             GameHost.Press(Keys.Enter);
-            Assert.True(File.Exists(s_DataFile));
+            Assert.True(File.Exists(GameHost.SaveFile));
 
             GameHost.Run(() =>
             {
@@ -70,7 +68,7 @@ namespace ZombieP.Tests
         [Fact]
         public void WithNoSavedFileTheStartKeepsTheDefaults()
         {
-            File.Delete(s_DataFile);
+            GameHost.DeleteSave();
             GameHost.Run(() => GameHost.Game.PersistentData.CurrentLevel = 5);
             GameHost.Restart();
 
@@ -81,7 +79,7 @@ namespace ZombieP.Tests
                 Assert.Equal(defaults.KeyMapWalkLeft, GameHost.Game.PersistentData.KeyMapWalkLeft);
                 Assert.Equal(defaults.MusicVolume, GameHost.Game.Audio.MusicVolume);
             });
-            Assert.False(File.Exists(s_DataFile));
+            Assert.False(File.Exists(GameHost.SaveFile));
         }
     }
 }

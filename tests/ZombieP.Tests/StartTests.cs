@@ -1,4 +1,5 @@
 using System;
+using Microsoft.Xna.Framework.Audio;
 using Xunit;
 using ZombieP;
 
@@ -15,11 +16,13 @@ namespace ZombieP.Tests
 
             GameHost.Restart();
 
+            Cue music = null;
+            GameHost.Run(() => music = GameHost.Field<Cue>(GameHost.Game.Audio, "m_MusicCue"));
+            Assert.Equal("MusicGameOver", music.Name);
+            Assert.True(GameHost.Step(1, () => music.IsPlaying));
+
             GameHost.Run(() =>
             {
-                Microsoft.Xna.Framework.Audio.Cue music = GameHost.Field<Microsoft.Xna.Framework.Audio.Cue>(GameHost.Game.Audio, "m_MusicCue");
-                Assert.Equal("MusicGameOver", music.Name);
-                Assert.True(music.IsPlaying);
                 Assert.NotNull(GameHost.Game.PersistentData);
                 Assert.Equal(Environment.UserName, GameHost.Field<string>(GameHost.Game, "m_PlayerName"));
                 Assert.Equal(1, GameHost.Field<int>(GameHost.Screens[0], "m_iStage"));
