@@ -124,5 +124,38 @@ namespace ZombieP.Tests
             Assert.True(iLanded > 0);
             GameHost.Run(() => Assert.False(level.IsPlayerDead));
         }
+
+        [Fact]
+        public void CoasterCarCarriesItsZombieAlongTheRailUntilTheSpawnerReleasesIt()
+        {
+            GameLevel level = StartLevel(19);
+            RollerCoasterSpawner spawner = null;
+            GameHost.Run(() => spawner = GameHost.Field<Dictionary<string, ZombieSpawner>>(level, "m_Spawners").Values.OfType<RollerCoasterSpawner>().Single());
+
+            RollerCoasterCarActor car = null;
+            Actor passenger = null;
+            Assert.True(GameHost.Step(30, () =>
+            {
+                List<RollerCoasterCarActor> cars = GameHost.Field<List<RollerCoasterCarActor>>(spawner, "m_SpawnCars");
+                List<Actor> zombies = GameHost.Field<List<Actor>>(spawner, "m_Zombies");
+                car = cars == null ? null : cars.FirstOrDefault(c => zombies.Any(c.HasPassenger));
+                passenger = car == null ? null : zombies.First(car.HasPassenger);
+                return car != null;
+            }));
+
+            Vector2 carFrom = Vector2.Zero, passengerFrom = Vector2.Zero;
+            GameHost.Run(() => { carFrom = car.Location; passengerFrom = passenger.Location; });
+            GameHost.Step(0.2f);
+            GameHost.Run(() =>
+            {
+                Assert.True(car.HasPassenger(passenger));
+                Assert.True(Vector2.Distance(carFrom, car.Location) > 10);
+                Assert.True(Vector2.Distance(passengerFrom, passenger.Location) > 10);
+                Assert.DoesNotContain(passenger, level.Actors);
+            });
+
+            Assert.True(GameHost.Step(30, () => !car.HasPassenger(passenger)));
+            GameHost.Run(() => Assert.Contains(passenger, level.Actors));
+        }
     }
 }
