@@ -112,6 +112,9 @@ namespace ZombieP.Tests
             TimeSpan frame = TimeSpan.FromSeconds(1.0 / 30.0);
             s_Total += frame;
             GameTime time = new GameTime(s_Total, frame);
+            // As the game loop does before each Update: among others, finished sounds give back
+            // their OpenAL sources.
+            FrameworkDispatcher.Update();
             s_Update.Invoke(Game, new object[] { time });
             s_Draw.Invoke(Game, new object[] { time });
         }
