@@ -120,15 +120,22 @@ namespace ZombieP.Tests
         }
 
         /// <summary>
+        /// The keys MonoGame's keyboard state reports as held; the game reads them each frame.
+        /// </summary>
+        public static List<Keys> KeysDown
+        {
+            get { return (List<Keys>)typeof(Keyboard).GetField("_keys", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null); }
+        }
+
+        /// <summary>
         /// A frame with the key up, one with it down, one with it up again: a player's press.
         /// </summary>
         public static void Press(Keys key)
         {
-            List<Keys> down = (List<Keys>)typeof(Keyboard).GetField("_keys", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
             Step(0.01f);
-            Run(() => down.Add(key));
+            Run(() => KeysDown.Add(key));
             Step(0.01f);
-            Run(() => down.Remove(key));
+            Run(() => KeysDown.Remove(key));
             Step(0.01f);
         }
 

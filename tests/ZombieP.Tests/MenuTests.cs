@@ -10,7 +10,6 @@ namespace ZombieP.Tests
 {
     public class MenuTests
     {
-        static readonly List<Keys> s_Held = (List<Keys>)typeof(Keyboard).GetField("_keys", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
         static readonly Type s_Score = typeof(Game1).Assembly.GetType("ZombieP.ScoreScreen");
         static Game1 G { get { return GameHost.Game; } }
 
@@ -221,9 +220,9 @@ namespace ZombieP.Tests
             GameHost.Step(1.0f);
             float y1 = firstY();
             Assert.InRange(y0 - y1, 30f, 40f);          // 35 px a second
-            GameHost.Run(() => s_Held.Add(Keys.Down));
+            GameHost.Run(() => GameHost.KeysDown.Add(Keys.Down));
             GameHost.Step(1.0f);
-            GameHost.Run(() => s_Held.Remove(Keys.Down));
+            GameHost.Run(() => GameHost.KeysDown.Remove(Keys.Down));
             Assert.InRange(y1 - firstY(), 300f, 400f);  // ten times as fast
             Press(Keys.Escape);
             Assert.IsType<MainMenuScreen>(TopScreen());
