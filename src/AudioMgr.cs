@@ -306,12 +306,14 @@ namespace ZombieP
 
 		public void FadeOutMenuCategory()
 		{
-
+			m_iMenuCategoryFadeMode = 1;
+			m_fMenuFadeMultiplier = 1.0f;
 		}
 
 		public void FadeInMenuCategory()
 		{
-
+			m_iMenuCategoryFadeMode = 2;
+			m_fMenuFadeMultiplier = 0.0f;
 		}
 
 		protected Cue m_MusicCue;

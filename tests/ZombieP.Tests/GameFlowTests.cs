@@ -40,6 +40,8 @@ namespace ZombieP.Tests
 
         static int Stage(Screen screen) { return GameHost.Field<int>(screen, "m_iStage"); }
         static bool Paused(GameLevel level) { return GameHost.Field<bool>(level, "m_bPause"); }
+        // 0 == none, 1 == fade out, 2 == fade in (AudioMgr's own values).
+        static int MenuFadeMode() { return GameHost.Field<int>(Game.Audio, "m_iMenuCategoryFadeMode"); }
         static float LevelTime(GameLevel level) { return GameHost.Field<float>(level, "m_fLevelTime"); }
         static List<BaseText> Texts(GameLevel level) { return GameHost.Field<List<BaseText>>(level, "m_Texts"); }
         static List<string> Options(Screen screen) { return GameHost.Field<List<string>>(screen, "m_Options"); }
@@ -138,10 +140,11 @@ namespace ZombieP.Tests
             {
                 Assert.Same(pause, GameHost.Screens[0]);
                 Assert.True(Paused(level));
+                Assert.Equal(2, MenuFadeMode());
                 Assert.Equal(new[] { TextDict.TXT_ResumeGame, TextDict.TXT_Notebook, TextDict.TXT_Options, TextDict.TXT_RestartLevel, TextDict.TXT_ExitMainMenu }, Options(pause));
             });
             GameHost.Press(Keys.Enter);
-            GameHost.Run(() => { Assert.Empty(GameHost.Screens); Assert.False(Paused(level)); });
+            GameHost.Run(() => { Assert.Empty(GameHost.Screens); Assert.False(Paused(level)); Assert.Equal(1, MenuFadeMode()); });
 
             GameHost.Press(Keys.Escape);
             pause = GameHost.Top<InGameMenu>();
