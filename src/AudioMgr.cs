@@ -21,7 +21,8 @@ namespace ZombieP
 			{
 				m_fMusicVolume = value;
 				// Pass the value to the category at once so a change is heard immediately.
-				m_MusicCategory.SetVolume(m_fMusicVolume);
+				if (m_AudioEngine != null)
+					m_MusicCategory.SetVolume(m_fMusicVolume);
 			}
 		}
 		
@@ -36,8 +37,11 @@ namespace ZombieP
 				m_fEffectsVolume = value;
 				
 				// Gameplay and menu sounds share a single effects volume.
-				m_GameCategory.SetVolume(m_fEffectsVolume);
-				m_MenuCategory.SetVolume(m_fEffectsVolume);
+				if (m_AudioEngine != null)
+				{
+					m_GameCategory.SetVolume(m_fEffectsVolume);
+					m_MenuCategory.SetVolume(m_fEffectsVolume);
+				}
 			}
 		}
 		
@@ -82,6 +86,7 @@ namespace ZombieP
 			}
 			catch (NoAudioHardwareException)
 			{
+				m_AudioEngine = null;
 				return;
 			}
 		}
@@ -99,6 +104,9 @@ namespace ZombieP
 			m_fLastMaleHitTime -= fDeltaTime;
 			m_fLastRicochetMetalTime -= fDeltaTime;
 			m_fLastMonsterHitTime -= fDeltaTime;
+
+			if (m_AudioEngine == null)
+				return;
 
 			if (m_iGameCategoryFadeMode == 1)//fade out
 			{
@@ -236,6 +244,8 @@ namespace ZombieP
 		{
 			// At most three zombie talk cues play at once; with all three busy the request is
 			// dropped.
+			if (m_TalkCues == null || m_SoundBank == null)
+				return;
 			if (m_TalkCues.Count < 3)
 			{
 				Cue cue = m_SoundBank.GetCue("ZombieTalk");
@@ -265,6 +275,8 @@ namespace ZombieP
 		/// </summary>
 		public void PlayHumanTalkCue(string cuename)
 		{
+			if (m_HumanTalkCues == null || m_SoundBank == null)
+				return;
 			if (m_HumanTalkCues.Count < 3)
 			{
 				Cue cue = m_SoundBank.GetCue(cuename);

@@ -28,5 +28,21 @@ namespace ZombieP.Tests
                 Assert.Equal(1, GameHost.Field<int>(GameHost.Screens[0], "m_iStage"));
             });
         }
+
+        [Fact]
+        public void WithoutAudioHardwareTheGamePlaysSilently()
+        {
+            GameHost.Run(() =>
+            {
+                // Initialize leaves the manager so when the machine has no audio hardware.
+                AudioMgr audio = new AudioMgr();
+                audio.FadeInMenuCategory();
+                audio.Update(0.1f);
+                audio.MusicVolume = 0.5f;
+                audio.EffectsVolume = 0.5f;
+                audio.PlayTalkCue();
+                audio.PlayHumanTalkCue("MaleTalk");
+            });
+        }
     }
 }
