@@ -775,9 +775,10 @@ namespace ZombieP
                             Draw(new GameTime());
                             GraphicsDevice.Present();
                         }
-                        StorageContainer container = device.EndOpenContainer(result);
-
-                        m_persistentData.ReadPlayerData(m_PlayerName, container);
+                        using (StorageContainer container = device.EndOpenContainer(result))
+                        {
+                            m_persistentData.ReadPlayerData(m_PlayerName, container);
+                        }
 
                         m_bAutosaveEnabled = true;
                     }
@@ -872,9 +873,10 @@ namespace ZombieP
                             Draw(new GameTime());
                             GraphicsDevice.Present();
                         }
-                        StorageContainer container = device.EndOpenContainer(result);
-
-                        m_persistentData.WritePlayerData(m_PlayerName, container);
+                        using (StorageContainer container = device.EndOpenContainer(result))
+                        {
+                            m_persistentData.WritePlayerData(m_PlayerName, container);
+                        }
 
                         SaveHighScores();
                     }
@@ -1006,7 +1008,7 @@ namespace ZombieP
             float x = viewportX / (float) ViewportWidth;
             float y = viewportY / (float) ViewportHeight;
             Rectangle tsa = GraphicsDevice.Viewport.TitleSafeArea;
-            Vector2 scalingFactor = new Vector2((float)(ViewportWidth/ ResolutionWidth), (float)(ViewportHeight / ResolutionHeight));
+            Vector2 scalingFactor = new Vector2((float)ViewportWidth / ResolutionWidth, (float)ViewportHeight / ResolutionHeight);
             x = ((float) tsa.X + (float) tsa.Width * x) * scalingFactor.X;
             y = ((float) tsa.Y + (float) tsa.Height * y) * scalingFactor.Y;
 

@@ -71,7 +71,7 @@ namespace Microsoft.Xna.Framework.Storage
         }
     }
 
-    public class StorageContainer
+    public class StorageContainer : IDisposable
     {
         private readonly string m_Path;
 
@@ -88,6 +88,13 @@ namespace Microsoft.Xna.Framework.Storage
         public Stream OpenFile(string file, FileMode mode)
         {
             return File.Open(Path.Combine(m_Path, file), mode);
+        }
+
+        /// <summary>
+        /// Each file is closed by its own stream, so closing the container has nothing left to release.
+        /// </summary>
+        public void Dispose()
+        {
         }
     }
 }
