@@ -27,11 +27,13 @@ namespace ZombieP
         {
             // Time is accumulated before closing so Draw's fade still has an elapsed value.
             m_fTimeToExit += fDeltaTime;
-            // The screen closes and opens the main menu on every update call, so it never lingers
-            // past its first update.
-            m_bClosed = true;
+            // The screen closes and opens the main menu once, after the fade out has completed.
+            if (m_fTimeToExit >= 5 && !m_bClosed)
+            {
+                m_bClosed = true;
 
-            Game1.Instance.OpenScreen(new MainMenuScreen(false));
+                Game1.Instance.OpenScreen(new MainMenuScreen(false));
+            }
 
             return base.Update(fDeltaTime);
         }

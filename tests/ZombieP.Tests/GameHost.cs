@@ -48,6 +48,11 @@ namespace ZombieP.Tests
                 // The pointer rests in the window's corner, away from every menu option.
                 Mouse.SetPosition(0, 0);
                 StartScreen = Screens[0];
+                // The logo hands over to the main menu, which signs the player in.
+                while (!StartScreen.IsClosed)
+                {
+                    Frame();
+                }
                 foreach (Action work in s_Work.GetConsumingEnumerable())
                 {
                     work();

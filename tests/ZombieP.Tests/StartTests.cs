@@ -10,9 +10,18 @@ namespace ZombieP.Tests
         [Fact]
         public void StartReachesMainMenuWithMusicAndSignsInUnderAccountName()
         {
-            GameHost.Step(0.1f);
-            // The logo screen hands over to the main menu on its first update.
-            Assert.IsType<MainMenuScreen>(GameHost.StartScreen);
+            // The logo shows for five seconds, its fades included, then hands over to the main menu.
+            LogoScreen logo = null;
+            GameHost.Run(() =>
+            {
+                GameHost.Screens.Clear();
+                logo = new LogoScreen();
+                GameHost.Game.OpenScreen(logo);
+            });
+            Assert.IsType<LogoScreen>(GameHost.StartScreen);
+            Assert.False(GameHost.Step(4.8f, () => logo.IsClosed));
+            Assert.True(GameHost.Step(0.5f, () => logo.IsClosed));
+            GameHost.Run(() => Assert.NotNull(GameHost.Top<MainMenuScreen>()));
 
             GameHost.Restart();
 
