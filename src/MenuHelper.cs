@@ -114,11 +114,12 @@ namespace ZombieP
 				Texture2D texMov = Game1.Menus[33];
 				Texture2D texShoot = Game1.Menus[34];
 				Vector2 texMovPos = new Vector2(150, Game1.ViewportHeight * 0.5f - 70);
+				batch.Draw(texMov, texMovPos, Color.White);
 				Vector2 texShootPos = new Vector2(850, Game1.ViewportHeight * 0.5f - 50);
 				batch.Draw(texShoot, texShootPos, Color.White);
 
 
-				// texMov is still read here only for its width, to centre the movement title.
+				// texMov's width is also read here, to centre the movement title.
 				yTextPos += TextureFont.Height + 10;
 				TextureFont.WriteText((int)texMovPos.X + (texMov.Width >> 1) - (TextureFont.GetTextWidth(m_MovControlTitle) >> 1), yTextPos, m_MovControlTitle, Color.Red, Vector2.One);
 				TextureFont.WriteText((int)texShootPos.X + (texShoot.Width >> 1) - (TextureFont.GetTextWidth(m_ShootControlTitle) >> 1), yTextPos, m_ShootControlTitle, Color.Red, Vector2.One);
