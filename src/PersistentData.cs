@@ -326,7 +326,9 @@ namespace ZombieP
                 // that gets looked up.
                 Type type = Type.GetType(key);
 
-                data.m_KillStats[type] = reader.ReadInt32();
+                int killCount = reader.ReadInt32();
+                if (type != null)
+                    data.m_KillStats[type] = killCount;
             }
 
             return data;
@@ -353,7 +355,9 @@ namespace ZombieP
                 string key = reader.ReadString();
                 Type type = Type.GetType(key);
 
-                data.m_KillStats[type] = reader.ReadInt32();
+                int killCount = reader.ReadInt32();
+                if (type != null)
+                    data.m_KillStats[type] = killCount;
             }
 
             return data;
@@ -381,7 +385,9 @@ namespace ZombieP
                 string key = reader.ReadString();
                 Type type = Type.GetType(key);
 
-                data.m_KillStats[type] = reader.ReadInt32();
+                int killCount = reader.ReadInt32();
+                if (type != null)
+                    data.m_KillStats[type] = killCount;
             }
 
             return data;
@@ -416,7 +422,9 @@ namespace ZombieP
                 string key = reader.ReadString();
                 Type type = Type.GetType(key);
 
-                data.m_KillStats[type] = reader.ReadInt32();
+                int killCount = reader.ReadInt32();
+                if (type != null)
+                    data.m_KillStats[type] = killCount;
             }
 
             return data;
@@ -463,7 +471,9 @@ namespace ZombieP
                 string key = reader.ReadString();
                 Type type = Type.GetType(key);
 
-                data.m_KillStats[type] = reader.ReadInt32();
+                int killCount = reader.ReadInt32();
+                if (type != null)
+                    data.m_KillStats[type] = killCount;
             }
 
             return data;

@@ -24,6 +24,8 @@ namespace ZombieP.Tests
             GameHost.Run(() =>
             {
                 GameHost.Game.PersistentData.Money = 4321;
+                // Kills of an enemy class that this build does not have; the rest still reads back.
+                GameHost.Game.PersistentData.KillStats[typeof(SaveTests)] = 1;
                 GameHost.Game.OnLevelCompleted();
             });
 
