@@ -1317,6 +1317,8 @@ namespace ZombieP
             // Only the controlling player's pad is read. The d-pad left and right are not read
             // here.
             GamePadState gamePadState = GamePad.GetState(Game1.Instance.ControllingPlayer);
+            m_bScreenLeftPressed = false;
+            m_bScreenRightPressed = false;
 
             // select
             if (gamePadState.IsButtonDown(Buttons.A))
@@ -1487,7 +1489,7 @@ namespace ZombieP
         /// </summary>
         void MouseClickCheck()
         {
-            if (m_FocusedItemIndex == NB_Select || m_FocusedItemIndex == NB_Continue || m_FocusedItemIndex == NB_Highscores || m_FocusedItemIndex == NB_Accept)
+            if (m_FocusedItemIndex == NB_Select || m_FocusedItemIndex == NB_Continue || m_FocusedItemIndex == NB_Highscores || m_FocusedItemIndex == NB_Accept || m_FocusedItemIndex == NB_Exit)
             {
                 if (OnSelectPressed())
                 {
