@@ -249,7 +249,8 @@ namespace ZombieP
                                     bVelDir.Normalize();
                                     // They only turn around when heading towards each other; a
                                     // negative dot product means opposite directions.
-                                    if (Vector2.Dot(aVelDir, bVelDir) < 0)
+                                    if (Vector2.Dot(aVelDir, bVelDir) < 0 &&
+                                        (anAct.Location.X - Location.X) * (Velocity.X - anAct.Velocity.X) > 0)
                                     {
                                         // Only the horizontal part is flipped, so vertical motion
                                         // carries on.
