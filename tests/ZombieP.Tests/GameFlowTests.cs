@@ -168,7 +168,7 @@ namespace ZombieP.Tests
         [Fact]
         public void ConfirmBoxesIgnoreUpAndDownAndStillAcceptOrCancel()
         {
-            // Issue 9: Down or Up on a box that lists no options must leave it open.
+            // Down or Up on a box that lists no options must leave it open.
             MainMenuScreen menu = Menu(3);
             GameHost.Press(Keys.Enter);
             GameHost.Press(Keys.Down);
