@@ -523,19 +523,19 @@ namespace ZombieP
                 float angle = MathHelper.WrapAngle((float)Math.Atan2(shootDir.Y, shootDir.X));
                 float closestFrac = 0.0f;
 
-                Vector2 closestNormal = Vector2.Zero;
+                Vector2 closestPoint = Vector2.Zero;
                 float interFrac = 0.0f;
-                Vector2 interNormal = Vector2.Zero;
+                Vector2 interPoint = Vector2.Zero;
                 Vector2 end = origin + shootDir * 10000.0f;
-                Vector2 intersection = Vector2.Zero;
+                Vector2 normal = Vector2.Zero;
                 // Walls are tested first. Each eligible actor is then tested with a cheap
                 // bounding-sphere check before the exact part test, and only nearer hits replace
                 // the current one.
-                bool bintersected = Game1.Instance.CurrentGameLevel.BulletIntersection(origin, end, out closestFrac, out closestNormal, out intersection);
+                bool bintersected = Game1.Instance.CurrentGameLevel.BulletIntersection(origin, end, out closestFrac, out closestPoint, out normal);
                 if (bintersected)
                 {
                     interFrac = closestFrac;
-                    interNormal = closestNormal;
+                    interPoint = closestPoint;
                 }
 
                 foreach (Actor actor in Game1.Instance.CurrentGameLevel.Actors)
@@ -545,13 +545,13 @@ namespace ZombieP
                         Vector2 bv2Loc = actor.Location + actor.BSphereOrigin;
                         if (MathUtils.SqDistPointSegment(origin, end, bv2Loc) <= actor.BSphereRadius * actor.BSphereRadius)
                         {
-                            ActorPart part = actor.SegmentIntersection(origin, end, out closestFrac, out closestNormal);
+                            ActorPart part = actor.SegmentIntersection(origin, end, out closestFrac, out closestPoint);
                             if (part != null)
                             {
                                 if (!bintersected || closestFrac < interFrac)
                                 {
                                     interFrac = closestFrac;
-                                    interNormal = closestNormal;
+                                    interPoint = closestPoint;
                                     bintersected = true;
                                 }
                             }
@@ -559,10 +559,8 @@ namespace ZombieP
                     }
                 }
 
-                // The end point is taken from the out normal of the nearest hit and is also where
-                // the spark is drawn, so this relies on BulletIntersection and SegmentIntersection
-                // returning the hit point through that parameter.
-                if (bintersected) end = interNormal;
+                // The end point is the nearest hit point and is also where the spark is drawn.
+                if (bintersected) end = interPoint;
 
                 // Scrolls the source row down the laser texture at 100 rows per second, wrapping
                 // every 1024 rows, to animate the beam.
