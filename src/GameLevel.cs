@@ -792,7 +792,7 @@ namespace ZombieP
             // Once every counted zombie is killed, bullets stop damaging and the player can no
             // longer die. The same rule is checked in Explosion, PlayerDead and both fire
             // handlers.
-            bool PlayerCanKillZombies   = m_iLevelZombiesKilled >= m_ZombieCount;
+            bool AllZombiesKilled       = m_iLevelZombiesKilled >= m_ZombieCount;
 
             float t                     = 0.0f;
             Vector2 p                   = Vector2.Zero;
@@ -851,7 +851,7 @@ namespace ZombieP
             {
                 segend = minp;
 
-                if (minpart != null && !PlayerCanKillZombies)
+                if (minpart != null && !AllZombiesKilled)
                 {
                     minpart.Owner.ApplyBulletHit(minpart, segend, direction, fDamageMultiplier);
                 }
@@ -886,9 +886,9 @@ namespace ZombieP
             }
             AddEffect(new BullectImpactEffect(90, location, new Vector2(0, -1), 1.5f, Color.LightGoldenrodYellow, 1.0f, 200.0f, 600.0f, 2.0f ));
 
-            bool PlayerCanKillZombies = m_iLevelZombiesKilled >= m_ZombieCount;
+            bool AllZombiesKilled = m_iLevelZombiesKilled >= m_ZombieCount;
 
-            if (!PlayerCanKillZombies)
+            if (!AllZombiesKilled)
             {
                 foreach (Actor actor in m_Actors)
                 {
@@ -1252,9 +1252,9 @@ namespace ZombieP
 
         public void PlayerDead(PlayerDeadScreen.EDeadCause cause, Actor killer, Actor killed)
         {
-            bool PlayerCanKillZombies   = m_iLevelZombiesKilled >= m_ZombieCount;
+            bool AllZombiesKilled       = m_iLevelZombiesKilled >= m_ZombieCount;
 
-            if (!m_bPlayerDead && !PlayerCanKillZombies)
+            if (!m_bPlayerDead && !AllZombiesKilled)
             {
                 m_bPlayerDead = true;
                 Game1.Instance.OpenScreen(new PlayerDeadScreen(cause));
@@ -1335,7 +1335,7 @@ namespace ZombieP
             if (!m_bLevelCompleted)
             {
 
-                bool bPlayerCanKillZombies = m_iLevelZombiesKilled >= m_ZombieCount;
+                bool bAllZombiesKilled = m_iLevelZombiesKilled >= m_ZombieCount;
                 
                 //WALK        
                 if (keyboardState.IsKeyDown(pData.KeyMapWalkRight))
@@ -1422,7 +1422,7 @@ namespace ZombieP
                 {
                     if (!m_player.IsLaunching)
                     {
-                        if (!bPlayerCanKillZombies)
+                        if (!bAllZombiesKilled)
                             m_player.Shoot();
                     }
                     else if (bMouseBtnDown)
@@ -1493,7 +1493,7 @@ namespace ZombieP
 
             if (!m_bLevelCompleted)
             {
-                bool bPlayerCanKillZombies = m_iLevelZombiesKilled >= m_ZombieCount;
+                bool bAllZombiesKilled = m_iLevelZombiesKilled >= m_ZombieCount;
 
                 //WALK
                 if (state.ThumbSticks.Left.X > 0.25f)
@@ -1562,7 +1562,7 @@ namespace ZombieP
                 {
                     if (!m_player.IsLaunching)
                     {
-                        if (!bPlayerCanKillZombies)
+                        if (!bAllZombiesKilled)
                             m_player.Shoot();
                     }
                     else
