@@ -60,7 +60,7 @@ namespace ZombieP
             {
 
 
-                TextureFont.WriteTextCentered((int)(Game1.ViewportWidth/2), 110, TextDict.TXT_Score, Color.Lime, Vector2.One * 1.25f);
+                TextureFont.WriteTextCentered(Game1.ViewportWidth / 2, 110, TextDict.TXT_Score, Color.Lime, Vector2.One * 1.25f);
                 int Y = 78;
                 int Step = 36;
                 for (int j = 0; j < m_Options.Count; j++)
@@ -114,10 +114,10 @@ namespace ZombieP
 
             string score = string.Format(TextDict.TXT_YourScore, Game1.Instance.PersistentData.Money.ToString());
 
-            TextureFont.WriteTextCentered((int)(Game1.ViewportWidth / 2), 110, score, Color.Lime, Vector2.One * 1.25f);
+            TextureFont.WriteTextCentered(Game1.ViewportWidth / 2, 110, score, Color.Lime, Vector2.One * 1.25f);
 
             
-            TextureFont.WriteTextCentered((int)(Game1.ViewportWidth / 2), 300, m_ScoreText, Color.Red, Vector2.One);
+            TextureFont.WriteTextCentered(Game1.ViewportWidth / 2, 300, m_ScoreText, Color.Red, Vector2.One);
 
 
 
@@ -220,7 +220,7 @@ namespace ZombieP
 
         void DrawHighscores(SpriteBatch batch)
         {
-            TextureFont.WriteTextCentered((int)(Game1.ViewportWidth / 2), 110, TextDict.TXT_Highscores, Color.Lime, Vector2.One * 1.25f);
+            TextureFont.WriteTextCentered(Game1.ViewportWidth / 2, 110, TextDict.TXT_Highscores, Color.Lime, Vector2.One * 1.25f);
 
             TextureFont.WriteText(242, 164, TextDict.TXT_Name, Color.Red);
             TextureFont.WriteText(700, 164, TextDict.TXT_Score, Color.Red);

@@ -994,7 +994,7 @@ namespace ZombieP
                     }
 
                     vel.X -= deltaTime * vel.X;
-                    acc += new Vector2(0.0f, (float)Actor.GravityAccel) * deltaTime;
+                    acc += new Vector2(0.0f, Actor.GravityAccel) * deltaTime;
                     last = evalLocation;
 
                     // Draw line
