@@ -1,6 +1,6 @@
 namespace ZombieP
 {
-#if WINDOWS || XBOX
+#if XBOX
 	static class Program
 	{
 		/// <summary>
