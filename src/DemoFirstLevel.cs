@@ -141,7 +141,7 @@ namespace ZombieP
         }
 
         /// <summary>
-        /// Stages 0 to 2 advance one step; stages 3 and 4 start the level.
+        /// Stages 0 to 3 advance one step; stage 4 starts the level.
         /// </summary>
         public override bool OnSelectPressed()
         {
@@ -163,7 +163,7 @@ namespace ZombieP
             }
             else if (m_iStage == 3)
             {
-                StartLevel();
+                GotoStage(4);
                 return true;
             }
             else if (m_iStage == 4)
